@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CharacterControl : MonoBehaviour {
+
+    public static CharacterControl instance;
+
+    void Awake () {
+        instance = this;
+    }
+}

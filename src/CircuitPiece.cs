@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CircuitPiece : MonoBehaviour {
+
+    public float length;
+}
