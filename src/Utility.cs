@@ -63,11 +63,11 @@ public static class Utility
     {
         if (min < 0)
         {
-            max += min;
-            value += min;
+            max -= min;
+            value -= min;
             min = 0;
         }
-        return Mathf.Clamp01(value / (max - min));
+        return Mathf.Clamp01((value - min) / (max - min));
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public static class Utility
         vectorA.y = 0;
         vectorB.y = 0;
         float angle = Vector3.Angle(vectorA, vectorB);
-        if (Vector3.Cross(vectorA, vectorB).z > 0)
+        if (Vector3.Cross(vectorA, vectorB).y > 0)
         {
             angle = -angle;
         }
