@@ -59,8 +59,9 @@ public static class Program {
         sequence.fillFork = new GameObject ("FillFork").transform;
 
         tunnel = new GameObject ("Tunnel");
-        tunnel.AddComponent<TunnelManager> ().tunnelPiece = new GameObject ("TunnelPiece").transform;
-        Utility.Instantiate (tunnel.GetComponent<TunnelManager> ().tunnelPiece, tunnel.transform);
+        TunnelManager tunnelManager = tunnel.AddComponent<TunnelManager> ();
+        tunnelManager.tunnelPiece = new GameObject ("TunnelPiece").transform;
+        Utility.Instantiate (tunnelManager.tunnelPiece, tunnel.transform); // the first stretch, placed in the scene
 
         framerate = new GameObject ("Framerate");
         framerate.AddComponent<Image> ();
