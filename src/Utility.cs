@@ -495,7 +495,7 @@ public static class Utility
     {
         return objPosition
         + Quaternion.AngleAxis (from
-            - (angle / (maxNumber - 1) * number),
+            - (maxNumber > 1 ? angle / (maxNumber - 1) * number : 0),
             new Vector3 (0, 0, 1)) * new Vector3 (1, 0, 0)
             * distance;
     }
@@ -574,8 +574,12 @@ public static class Utility
         
         for (int c = 0; c < colorsBT.Length; c++)
         {
-            float alpha = colorsOT[c].a;
-            Color colorAux = (colorsOT[c] - (Color.white * (1f - alpha))) / (alpha);
+            int x = c % baseTexture.width, y = c / baseTexture.width;
+            if (x >= overTexture.width || y >= overTexture.height)
+                continue;
+            int o = y * overTexture.width + x;
+            float alpha = colorsOT[o].a;
+            Color colorAux = (colorsOT[o] - (Color.white * (1f - alpha))) / (alpha);
             
             if (alpha != 0)
             {

@@ -59,6 +59,7 @@ public class UtilityTests {
         Near (new Vector3 (0, 2, 0), Utility.VectorMinMagnitute (new Vector3 (3, 0, 0), new Vector3 (0, 2, 0)));
 
         Near (new Vector3 (3, 1, 0), Utility.CirclePosition (new Vector3 (1, 1, 0), 2, 90, 180, 3, 1));
+        Near (new Vector3 (1, 3, 0), Utility.CirclePosition (new Vector3 (1, 1, 0), 2, 90, 180, 1, 0));
     }
 
     [Fact]
@@ -186,6 +187,12 @@ public class UtilityTests {
         Assert.Equal (Color.red, baseTexture.GetPixels (1, 0, 1, 1)[0]);
         Utility.blendTexture (ref baseTexture, over);
         Assert.Equal (new[] { Color.red, new Color (0, 0, 1) }, baseTexture.GetPixels (0, 0, 2, 1));
+
+        baseTexture = Utility.CreateColouredTexture (2, 2, Color.red);
+        over = new Texture2D (1, 2, TextureFormat.ARGB32, false);
+        over.SetPixel (0, 1, new Color (0, 0, 1));
+        Utility.blendTexture (ref baseTexture, over);
+        Assert.Equal (new[] { Color.red, Color.red, new Color (0, 0, 1), Color.red }, baseTexture.GetPixels (0, 0, 2, 2));
     }
 
     [Fact]
