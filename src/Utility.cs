@@ -16,7 +16,7 @@ public static class Utility
     public static Color black = new Color(0f,0f,0f,1f);
     public static Color blackTransp = new Color(0f,0f,0f,0f);
     #endregion
-    #region Pseudo properties
+    #region Methods
 
     //returns true if value is between the two values passed, both included
     public static bool IsBetween(float value, float thresholdA,float thresholdB){
@@ -369,11 +369,11 @@ public static class Utility
     /// <returns>The value.</returns>
     public static UnityEngine.Object RandomElement(UnityEngine.Object[] vector)
     {
-        int length = UnityEngine.Random.Range(0, vector.Length);
-        if (length == vector.Length)
-            length = 0;
+        int index = UnityEngine.Random.Range(0, vector.Length);
+        if (index == vector.Length)
+            index = 0;
 
-        return vector[length];
+        return vector[index];
     }
 
     /// <summary>
@@ -600,11 +600,11 @@ public static class Utility
     {
         Texture2D tex = new Texture2D(width, height, TextureFormat.ARGB32, false);
         
-        for (int y = 0; y < width; ++y)
+        for (int x = 0; x < width; ++x)
         {
-            for (int x = 0; x < height; ++x)
+            for (int y = 0; y < height; ++y)
             {
-                tex.SetPixel(y, x, color);
+                tex.SetPixel(x, y, color);
             }
         }
         tex.Apply();
