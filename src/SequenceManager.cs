@@ -211,7 +211,7 @@ public class SequenceManager : MonoBehaviour {
     // Position new Piece next to last one
     void PositionPiece (CircuitPiece newPiece, float latOffset = 0) {
         newPiece.transform.position = Vector3.forward * attachPoint + Vector3.right * latOffset;
-        attachPoint += newPiece.length * 1f;
+        attachPoint += newPiece.length;
     }
 
     Transform GetRandomElement(Transform[] array) {

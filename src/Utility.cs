@@ -496,7 +496,7 @@ public static class Utility
         return objPosition
         + Quaternion.AngleAxis (from
             - (maxNumber > 1 ? angle / (maxNumber - 1) * number : 0),
-            new Vector3 (0, 0, 1)) * new Vector3 (1, 0, 0)
+            Vector3.forward) * Vector3.right
             * distance;
     }
 
@@ -521,8 +521,7 @@ public static class Utility
     /// <returns>The transform path.</returns>
     public static string FindTransformPath (Transform root, string name)
     {
-        Transform tras = null;
-        tras = RecursiveSearch (root, name);
+        Transform tras = RecursiveSearch (root, name);
 
         if (tras != null)
         {
@@ -706,7 +705,7 @@ public static class Utility
             ArrayList auxList = CopyTransforms (transf.GetChild(c));
             for (int i = 0; i < auxList.Count; i++)
             {
-                memTransfList.Add ((MemTransform) auxList [i]);
+                memTransfList.Add (auxList [i]);
             }
         }
 
@@ -949,8 +948,7 @@ public static class Utility
     }
 
 	public static SystemLanguage GetApplicationSystemLanguage(){
-		var code = Application.systemLanguage;
-		return code;
+		return Application.systemLanguage;
 	}
     #endregion
 }
